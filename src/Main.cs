@@ -12,7 +12,6 @@ public class Main : MonoBehaviour
     private Vector3 mousePos;
     private bool drag;
     private Vector3 speed;
-    private GameObject col;
     public GameObject[] results;
 
     public int startGravity;
@@ -91,8 +90,7 @@ public class Main : MonoBehaviour
     private void OnCollisionEnter2D(Collision2D collision)
     {
         // Both colliding pieces run this, but only the one being dragged can merge.
-        col = collision.gameObject;
-        join(this.gameObject, col);
+        join(gameObject, collision.gameObject);
         
 
     }
