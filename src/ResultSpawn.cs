@@ -17,7 +17,7 @@ public class ResultSpawn : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // Rises by 0.2 per fixed step, so it passes 50 after 251 steps, about 5 s at Unity's
+        // Rises by 0.2 per fixed step, so it passes 50 on the 250th step, about 5 s at Unity's
         // default 0.02 s step.
         timer = timer + 0.2f;
 
